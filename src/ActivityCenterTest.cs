@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ActivityCenterTest : MonoBehaviour
+{
+	public void OnActivity()
+	{
+		AldeniaManager.instance.aldeniaSDK.openOldRank("", "activity");
+	}
+}

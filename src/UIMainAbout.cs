@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIMainAbout : MonoBehaviour
+{
+	public UITweener tp;
+}
