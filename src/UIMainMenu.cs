@@ -94,11 +94,10 @@ public class UIMainMenu : MonoBehaviour
     void OnEnable()
     {
         MainMenuState = true;
-        // isStart makes the delayed animation setup run only on the first enable; createheroAni
-        // reads isStart again and will skip the initial Play since it is already false here.
+        // isStart makes the delayed animation setup run until it has run once; createheroAni
+        // clears it when it plays the initial idle action.
         if (isStart)
         {
-            isStart = false;
             StopAllCoroutines();
             StartCoroutine("doCreateHeroAni");
         }

@@ -39,6 +39,13 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void FirstHeroPlaysItsIdleActionWhenTheMenuFirstOpens()
+    {
+        Frames(2);
+        Assert.True(Child(menu, "roles/hero0").animation.IsPlaying(UIconfig.actionName[0]));
+    }
+
+    [Fact]
     public void HeroSelectionShowsTheHeroAndWrapsBothWays()
     {
         menu.SendMessage("onLeft");
