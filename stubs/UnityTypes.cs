@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public struct Vector2
     {
-        public float x, y;
     }
 
     public struct Vector3
@@ -40,7 +39,6 @@ namespace UnityEngine
 
     public struct Vector4
     {
-        public float x, y, z, w;
     }
 
     public struct Rect
@@ -58,7 +56,6 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, size;
     }
 
     public static class Debug
@@ -235,16 +232,13 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool playOnAwake;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
         public void Clear()
