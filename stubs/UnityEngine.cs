@@ -36,6 +36,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal string[] view;
+        internal bool destroyed;
 
         public GameObject() : this("New Game Object")
         {
@@ -61,7 +62,7 @@ namespace UnityEngine
 
         internal bool activeInHierarchy
         {
-            get { return activeSelf && Engine.objects.Contains(this) && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
@@ -312,6 +313,7 @@ namespace UnityEngine
             Activate(go, false);
             foreach (Transform child in go.transform.children.ToArray()) Remove(child.gameObject);
             objects.Remove(go);
+            go.destroyed = true;
         }
 
         internal static void Collect<T>(Transform transform, List<T> found) where T : Component
