@@ -54,12 +54,13 @@ public class RankManager : MonoBehaviour
 	private void Read()
 	{
 		int highestScoreDay = PlayerPrefs.GetInt("highestScoreDay");
-		// Only the day of the month is stored, so a record from the 5th is also dropped on the 5th
-		// of the next month. On first run the stored day is 0, which never matches, so both keys
+		// The whole date is stored as yyyyMMdd, so a record from the same day of another month is
+		// dropped too. On first run the stored day is 0, which never matches, so both keys
 		// are written as "0".
-		if(highestScoreDay != System.DateTime.Now.Day)
+		int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+		if(highestScoreDay != today)
 		{
-			PlayerPrefs.SetInt("highestScoreDay", System.DateTime.Now.Day);
+			PlayerPrefs.SetInt("highestScoreDay", today);
 			PlayerPrefs.SetString("highestScore", MD5Code.Encode("0"));
 			PlayerPrefs.SetString("highestDistance", MD5Code.Encode("0"));
 		}
@@ -82,7 +83,7 @@ public class RankManager : MonoBehaviour
 		{
 			Debug.Log("New Record: " +score);
 			
-			PlayerPrefs.SetInt("highestScoreDay", System.DateTime.Now.Day);
+			PlayerPrefs.SetInt("highestScoreDay", int.Parse(System.DateTime.Now.ToString("yyyyMMdd")));
 			PlayerPrefs.SetString("highestScore", MD5Code.Encode(score.ToString()));
 			
 			highestScore = score;

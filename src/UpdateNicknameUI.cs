@@ -40,8 +40,8 @@ public class UpdateNicknameUI : MonoBehaviour
     public void OnConfirm()
     {
         MusicManager.self.playButtonClick();
-        string name = string.Empty;
-		// If the field was never edited, an empty name is sent.
+        string name = AldeniaManager.instance.aldeniaSDK.getNickName();
+		// If the field was never edited, the shown current nickname is sent.
 		if(isEditor){
         	name = inputText.text;
 			if(inputText.text == string.Empty)

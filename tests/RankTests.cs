@@ -121,7 +121,8 @@ public class RankTests : GameTest
         AndroidJavaObject.answers["getNickName"] = "Bob";
         GameObject nickname = Panel(UpdateNicknameUI.Name);
         nickname.SendMessage("OnConfirm");
-        Assert.True(Called("UpdateNickName(\"\")"));
+        Assert.True(Called("UpdateNickName(\"Bob\")"));
+        AndroidJavaObject.calls.Clear();
         nickname.SendMessage("OnEditor");
         nickname.SendMessage("OnConfirm");
         Assert.True(Called("UpdateNickName(\"Bob\")"));
