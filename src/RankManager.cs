@@ -51,13 +51,19 @@ public class RankManager : MonoBehaviour
 		return 0;
 	}
 
+	// The date that "highestScoreDay" holds, as yyyyMMdd.
+	private static int Today()
+	{
+		return int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+	}
+
 	private void Read()
 	{
 		int highestScoreDay = PlayerPrefs.GetInt("highestScoreDay");
 		// The whole date is stored as yyyyMMdd, so a record from the same day of another month is
 		// dropped too. On first run the stored day is 0, which never matches, so both keys
 		// are written as "0".
-		int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+		int today = Today();
 		if(highestScoreDay != today)
 		{
 			PlayerPrefs.SetInt("highestScoreDay", today);
@@ -83,7 +89,7 @@ public class RankManager : MonoBehaviour
 		{
 			Debug.Log("New Record: " +score);
 			
-			PlayerPrefs.SetInt("highestScoreDay", int.Parse(System.DateTime.Now.ToString("yyyyMMdd")));
+			PlayerPrefs.SetInt("highestScoreDay", Today());
 			PlayerPrefs.SetString("highestScore", MD5Code.Encode(score.ToString()));
 			
 			highestScore = score;

@@ -40,7 +40,7 @@ public class UpdateNicknameUI : MonoBehaviour
     public void OnConfirm()
     {
         MusicManager.self.playButtonClick();
-        string name = AldeniaManager.instance.aldeniaSDK.getNickName();
+        string name = nickName;
 		// If the field was never edited, the shown current nickname is sent.
 		if(isEditor){
         	name = inputText.text;
