@@ -68,9 +68,9 @@ public class RankUI : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // State 21 is treated as this panel being the current one; OnClose checks the same
+            // The rank state is treated as this panel being the current one; OnClose checks the same
             // value.
-            if (LTUIInterface.instance.getState() == 21)
+            if (LTUIInterface.instance.getState() == LTUIInterface.UI_STATE.RANK)
             {
                 OnClose();
             }
@@ -215,7 +215,7 @@ public class RankUI : MonoBehaviour
     //关闭该面板
     public void OnClose()
     {
-        if (LTUIInterface.instance.getState() != 21) return;
+        if (LTUIInterface.instance.getState() != LTUIInterface.UI_STATE.RANK) return;
 
 		MusicManager.self.playButtonClick();
 	   
@@ -223,8 +223,8 @@ public class RankUI : MonoBehaviour
 	   
        LTUIManager.instance.HidePanel(Name, false);
 
-        // The account panel is reopened only when the panel was entered from state 2.
-        if (LTUIInterface.instance.getPreState() != 2) return;
+        // The account panel is reopened only when the panel was entered from the account state.
+        if (LTUIInterface.instance.getPreState() != LTUIInterface.UI_STATE.GAMEACCOUNT) return;
 	   //This is the entry of gameaccountpanel
       LTUIManager.instance.ShowPanel("GameAccountPanel", 0);
     }
