@@ -42,7 +42,7 @@ public class UIMainMenu : MonoBehaviour
 
     Vector2 pre_point;
 
-    Bounds bouns;
+    Bounds bounds;
 
     bool isStart = true;
 
@@ -54,7 +54,7 @@ public class UIMainMenu : MonoBehaviour
 		heroId = 0;
 
         // Bounds are cached once at wake; moving the collider later will not update them.
-        bouns = collider.transform.collider.bounds;
+        bounds = collider.transform.collider.bounds;
 
 		if (PaymentManager.instance.paymentSdk.haveMoreGame())
 		{
@@ -161,7 +161,7 @@ public class UIMainMenu : MonoBehaviour
         }
 	} 
 
-    public GameObject[] GetAnim(){ return RolesAni;; }
+    public GameObject[] GetAnim(){ return RolesAni; }
 
 	private void createheroAni()
 	{
