@@ -307,9 +307,6 @@ public class UIMainMenu : MonoBehaviour
 			hePanel.curRoleId = heroId;
 			hePanel.ConditionToGantanhao();
 
-            GameObject obj = hePanel.roles.gameObject;
-            GameObject[] anim = hePanel.GetAnim();
-            Animation ani = hePanel.animation;
             LTUIManager.instance.GetPanel("UpdatePropertyPanel").SendMessage("FlushAll");
         
             MusicManager.self.PlayChooseHero();

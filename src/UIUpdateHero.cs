@@ -9,8 +9,6 @@ public class UIUpdateHero : MonoBehaviour
 
 	public int curRoleId;
 
-	public Transform roles;
-
 	public GameObject[] RolesAni;
 
 	public UILabel heroName;
@@ -18,11 +16,6 @@ public class UIUpdateHero : MonoBehaviour
 	public UILabel heroLevel;
 
 	public GameObject gantanhao;
-
-	public GameObject[] GetAnim()
-	{
-		return RolesAni;
-	}
 
 	public void FlushAll()
 	{

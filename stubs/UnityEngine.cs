@@ -124,8 +124,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public Animation animation { get { return GetComponent<Animation>(); } }
-
         public Collider collider { get { return GetComponent<Collider>(); } }
 
         public T GetComponent<T>() where T : Component

@@ -42,7 +42,7 @@ public class MenuTests : GameTest
     public void FirstHeroPlaysItsIdleActionWhenTheMenuFirstOpens()
     {
         Frames(2);
-        Assert.True(Child(menu, "roles/hero0").animation.IsPlaying(UIconfig.actionName[0]));
+        Assert.True(Child(menu, "roles/hero0").GetComponent<Animation>().IsPlaying(UIconfig.actionName[0]));
     }
 
     [Fact]
@@ -61,7 +61,7 @@ public class MenuTests : GameTest
         Assert.Equal("select_ok", Child(menu, "select1").GetComponent<UISprite>().spriteName);
         Assert.Equal("smallstart", Child(menu, "stars/star3").GetComponent<UISprite>().spriteName);
         Assert.Equal("smallxiaoxinxin", Child(menu, "stars/star4").GetComponent<UISprite>().spriteName);
-        Assert.True(Child(menu, "roles/hero1").animation.IsPlaying("special"));
+        Assert.True(Child(menu, "roles/hero1").GetComponent<Animation>().IsPlaying("special"));
         Assert.False(Child(menu, "roles/hero0").gameObject.activeSelf);
         Assert.Contains("[audio] plays hero_voice2", output.ToString());
     }
