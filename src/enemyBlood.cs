@@ -8,7 +8,7 @@ public class enemyBlood : MonoBehaviour
     public UISprite blood;
     public float MaxValue;
     public float curValue;
-    private int reginalWidth;
+    private int originalWidth;
     private float preValue;
     public UILabel enemy_level;
     private bool startblood = true;
@@ -31,7 +31,7 @@ public class enemyBlood : MonoBehaviour
 			}
 			preValue = curValue;
 			float width = (curValue / MaxValue);
-			TweenWidth.Begin(blood.gameObject.GetComponent<UIWidget>(),bloodReduceSpeed,(int)(reginalWidth * width));
+			TweenWidth.Begin(blood.gameObject.GetComponent<UIWidget>(),bloodReduceSpeed,(int)(originalWidth * width));
 		}
 	}
 
@@ -47,9 +47,9 @@ public class enemyBlood : MonoBehaviour
 			startblood = false;
 			// The full width is captured on the first Reset and restored on later ones, so the
 			// first call must happen while the bar is full.
-			reginalWidth = blood.width;
+			originalWidth = blood.width;
 		}else{
-			blood.width = reginalWidth;
+			blood.width = originalWidth;
 		}
 		
 		enemy_level.transform.parent.gameObject.SetActive(true);

@@ -8,7 +8,7 @@ public class enemyBloodPlane : MonoBehaviour
     public GameObject blood;
     public float MaxValue;
     public float curValue;
-    private int reginalWidth;
+    private int originalWidth;
     private float preValue;
     public TextMesh enemy_level;
     private bool startblood = true;
