@@ -208,20 +208,20 @@ public class RankManager : MonoBehaviour
 
         if (info != null && info.Length > 0)
         {
-            string[] getipInfos = info.Split("_"[0]);
+            string[] beatInfos = info.Split("_"[0]);
 
-            if (getipInfos.Length > 1)
+            if (beatInfos.Length > 1)
             {
-                if (int.Parse(getipInfos[1]) <= 0)//没有下一名，成为第一名！0！
+                if (int.Parse(beatInfos[1]) <= 0)//没有下一名，成为第一名！0！
                 {
                     detail = "[000000]恭喜你成功打败全国[ff0000]所有玩家[-]。\n成为第一名！";
                 }
                 else
                 {
-                    detail = "[000000]你已经超过了全国[ff0000]" + getipInfos[0] + "[-]的玩家。\n距离第一名还差" + getipInfos[1] + "积分。";
+                    detail = "[000000]你已经超过了全国[ff0000]" + beatInfos[0] + "[-]的玩家。\n距离第一名还差" + beatInfos[1] + "积分。";
                 }
 
-                setBeatInfo(int.Parse(getipInfos[0].Replace("%", string.Empty)), int.Parse(getipInfos[1]));
+                setBeatInfo(int.Parse(beatInfos[0].Replace("%", string.Empty)), int.Parse(beatInfos[1]));
 
                 Debug.Log("handleScoreCallback:" + handleScoreCallback);
 
